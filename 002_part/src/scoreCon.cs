@@ -46,7 +46,7 @@ public class scoreCon : MonoBehaviour {
 		}
 		// No "pig"-tagged object left means the level is cleared.
 		if(pig==null){								//游戏过关
-			if(hs<myScore){
+			if(PlayerPrefs.GetInt("HighScore")<myScore){
 				PlayerPrefs.SetInt("HighScore",myScore);
 				digit.text=myScore.ToString();
 			}
