@@ -16,7 +16,6 @@ public static class Host {
 
 	public static void Load(int n) {
 		Engine.Clear();
-		Engine.load = Load;
 		level = n;
 		GameObject cam = Obj("camera", -20, -10, typeof(Camera));
 		cam.transform.position.z = -0.8f;
@@ -104,10 +103,16 @@ public static class Host {
 				return;
 		}
 		Show();
+		if (Application.level is int n) {
+			Application.level = null;
+			Load(n);
+		}
 	}
 
+	// The objects that the screen shows, then the sounds that play, from hidden objects too.
 	static void Show() =>
-		Console.WriteLine($"level {level}: " + string.Join(" | ", Engine.objects.Where(o => o.active && o.GetComponent(typeof(Camera)) == null).Select(Describe)));
+		Console.WriteLine($"level {level}: " + string.Join(" | ", Engine.objects.Where(o => o.active && o.GetComponent(typeof(Camera)) == null).Select(Describe)
+			.Concat(Engine.objects.Select(o => o.GetComponent(typeof(AudioSource)) as AudioSource).Where(a => a != null && a.isPlaying).Select(a => "plays " + a.clip.name))));
 
 	static string Describe(GameObject o) {
 		string s = o.name;
@@ -115,7 +120,6 @@ public static class Host {
 		if (o.GetComponent(typeof(exSpriteAnimation)) is exSpriteAnimation a && a.playing != null) s += " " + a.playing;
 		if (o.rigidbody is Rigidbody r) s += " v" + r.velocity;
 		if (o.GetComponent(typeof(LineRenderer)) is LineRenderer l && l.enabled) s += " band";
-		if (o.GetComponent(typeof(AudioSource)) is AudioSource au && au.isPlaying) s += " plays " + au.clip.name;
 		return s;
 	}
 

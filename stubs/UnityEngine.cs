@@ -88,7 +88,6 @@ namespace UnityEngine {
 	public static class Engine {
 		public static List<GameObject> objects = new List<GameObject>();
 		public static double time;
-		public static Action<int> load;		// builds the level that Application.LoadLevel asked for
 		static List<(double at, MonoBehaviour owner, IEnumerator routine)> waits = new List<(double, MonoBehaviour, IEnumerator)>();
 		static List<(double at, GameObject obj)> doomed = new List<(double, GameObject)>();
 
@@ -123,11 +122,6 @@ namespace UnityEngine {
 			foreach (var d in doomed.Where(d => d.at <= time + 1e-6).ToList()) {
 				doomed.Remove(d);
 				Destroy(d.obj, 0);
-			}
-			if (Application.level is int n) {
-				Application.level = null;
-				Clear();
-				load(n);
 			}
 		}
 
@@ -276,7 +270,7 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		public static int? level;		// loaded by Engine.Frame at the end of the frame
+		public static int? level;		// the host loads it at the end of the frame
 		public static void LoadLevel(int index) => level = index;
 	}
 

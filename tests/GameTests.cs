@@ -88,11 +88,9 @@ public class GameTests {
 
 	[Fact]
 	public void Menu_start_shows_the_loading_text_and_loads_level_1() {
-		Host.Load(0);
-		GameObject loading = Any("loading");
-		Play("down 20 12");
-		Assert.True(loading.active);
-		Assert.Equal(1, Host.level);
+		Play(0, "down 20 12");
+		Assert.Equal("level 0: loading \"loading\" | start | more | exit", Screen);
+		Play("up");
 		Assert.StartsWith("level 1: birds \"*3\" | sling | idlebird", Screen);
 	}
 
@@ -127,7 +125,7 @@ public class GameTests {
 
 	[Fact]
 	public void Zhu_goes_home_to_the_menu() {
-		Play(1, "down 2 18");
+		Play(1, "down 2 18", "up");
 		Assert.Contains("activity: showcha()", Printed);
 		Assert.Equal("level 0: start | more | exit", Screen);
 	}
@@ -142,12 +140,8 @@ public class GameTests {
 
 	[Fact]
 	public void Adf_shows_the_bonus_panel_and_makes_only_the_next_shot_strong() {
-		Play(1, "up");
-		GameObject adf = Any("adf");
-		Play("down 37 18");
-		Assert.False(adf.active);
-		Assert.True(((AudioSource)adf.GetComponent(typeof(AudioSource))).isPlaying);
-		Assert.Contains("| yu", Screen);
+		Play(1, "up", "down 37 18");
+		Assert.EndsWith("| ad | yu | plays bonus", Screen);
 		Play(Shot);
 		Assert.Equal("afa2", Anim(Bird.gameObject));
 		Assert.DoesNotContain("| yu", Screen);
@@ -168,12 +162,14 @@ public class GameTests {
 		Assert.DoesNotContain("idlebird", Screen);
 		Play("down 8 10");	// 3 left and 4 up of the sling: a pull of 5
 		Assert.Equal("(-12, 0, 0)", Bird.transform.position.ToString());
-		Assert.Contains("sling band plays stretch", Screen);
+		Assert.Contains("| sling band |", Screen);
+		Assert.EndsWith("| plays stretch", Screen);
 		Play("up");
 		Assert.Equal("(21, -28, 0)", Bird.velocity.ToString());
 		Assert.True(Bird.useGravity && !Bird.isKinematic);
 		Assert.Equal("birdclone", Bird.gameObject.tag);
-		Assert.Contains("birds \"*2\" | sling plays flying |", Screen);
+		Assert.Contains("birds \"*2\" | sling |", Screen);
+		Assert.EndsWith("| plays flying", Screen);
 		Play("wait 1.9");
 		Assert.DoesNotContain("idlebird", Screen);
 		Play("wait 0.1");
@@ -238,7 +234,8 @@ public class GameTests {
 		Assert.Equal(30200, scoreCon.myScore);
 		Assert.Contains("| banner1 |", Screen);
 		Play("wait 3", "up");
-		Assert.Contains("board plays cleared | best \"30200\" | score \"30200\" | clear | zhu", Screen);
+		Assert.Contains("board | best \"30200\" | score \"30200\" | clear | zhu", Screen);
+		Assert.EndsWith("| plays cleared", Screen);
 	}
 
 	[Fact]
@@ -257,7 +254,7 @@ public class GameTests {
 	public void One_spark_at_a_time_for_3_s() {
 		Play(1, Shot);
 		Play("hit wood1");
-		Assert.Contains("bird(Clone) afa v(35, 0, 0) plays hit | spark(Clone) |", Screen);
+		Assert.Contains("bird(Clone) afa v(35, 0, 0) | spark(Clone) | +100(Clone) \"+100\" | plays flying | plays hit", Screen);
 		Play("hit wood2");
 		Assert.Equal(1, Engine.objects.Count(o => o.name == "spark(Clone)"));
 		Play("wait 3");
