@@ -88,10 +88,13 @@ public class GameTests {
 
 	[Fact]
 	public void Menu_start_shows_the_loading_text_and_loads_level_1() {
+		MenuButton.LevelIndex = 3;	// back home from level 3
 		Play(0, "down 20 12");
 		Assert.Equal("level 0: loading \"loading\" | start | more | exit", Screen);
 		Play("up");
 		Assert.StartsWith("level 1: birds \"*3\" | sling | idlebird", Screen);
+		Play("down 5 18", "up");
+		Assert.Equal(1, Host.level);
 	}
 
 	[Fact]
@@ -221,11 +224,11 @@ public class GameTests {
 		Play(1, "up");
 		Assert.Contains("best \"5000\" | score \"0\"", Screen);
 		Play(Shot);
-		Play("hit wood1", "hit wood2");
-		Assert.Contains("best \"5000\" | score \"200\"", Screen);
-		Play("hit pig");
+		Play("hit wood1");
+		Assert.Contains("best \"5000\" | score \"100\"", Screen);
+		Play("hit pig", "hit wood2");
 		Assert.Contains("best \"10200\" | score \"10200\" | banner2 |", Screen);
-		Assert.Contains("activity: showcha()", Printed);
+		Assert.Equal(1, Count("activity: showcha()"));
 		for (int level = 2; level <= 3; level++) {
 			Play("down 8 18", "up");
 			Play(Shot);
@@ -236,6 +239,8 @@ public class GameTests {
 		Play("wait 3", "up");
 		Assert.Contains("board | best \"30200\" | score \"30200\" | clear | zhu", Screen);
 		Assert.EndsWith("| plays cleared", Screen);
+		Play("wait 1.5");
+		Assert.DoesNotContain("plays cleared", Screen);
 	}
 
 	[Fact]

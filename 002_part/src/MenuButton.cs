@@ -10,7 +10,7 @@ public class MenuButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Static, so it survives scene loads; "back" reloads it and "next" increments it first.
+	/// Static, so it survives scene loads; "start" sets it to 1, "back" reloads it and "next" increments it first.
 	/// </summary>
 	public static int LevelIndex=1;  		//判断场景次数来记录他的次数添加难度
 	public exSpriteFont BirdCountText;   		//记录小鸟个数
@@ -40,6 +40,7 @@ public class MenuButton : MonoBehaviour {
 				}
 				else if(gameObject.tag=="start"){           //点击开始游戏图片
 					loads.active=true;
+					LevelIndex=1;
 					Application.LoadLevel(1);
 				}
 				else if(gameObject.tag=="more"){			//点击更多游戏图片

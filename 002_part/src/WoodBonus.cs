@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class WoodBonus : MonoBehaviour {
 	public GameObject EffectPrefab;  //砸中木块获得 100分
-	private int y;
+	private float y;
 	private int yind;
 	private GameObject ob;
 	public WoodBonus() //Constructor
@@ -11,7 +11,7 @@ public class WoodBonus : MonoBehaviour {
 	}
 
 	public void Start () {
-		y=(int)transform.position.y;
+		y=transform.position.y;
 		yind=1;
 	}
 

@@ -13,7 +13,7 @@ public class scoreCon : MonoBehaviour {
 	private int hs;				//游戏后的值
 	
 	/// <summary>
-	/// Static; holds the score that last showed a banner, so each score shows it once.
+	/// Static; holds the score that last showed a banner, so each 10000 band shows it once.
 	/// </summary>
 	public static int lastMilestone;		//记录是否获得更新分是否在1000过关后获得3000分
 	
@@ -35,11 +35,11 @@ public class scoreCon : MonoBehaviour {
 	public void Update () {
 		GameObject pig=GameObject.FindWithTag("pig");
 		 //记录第3关后的状态
-		if(myScore/10000%4==3&&lastMilestone!=myScore){
+		if(myScore/10000%4==3&&lastMilestone/10000!=myScore/10000){
 			myDigit1.active=true;				//显示3000
 			lastMilestone=myScore;
 		}
-		if(myScore/10000%4==1&&lastMilestone!=myScore){
+		if(myScore/10000%4==1&&lastMilestone/10000!=myScore/10000){
 			DianJinPlatform.showcha();
 			myDigit2.active=true;
 			lastMilestone=myScore;
@@ -50,10 +50,12 @@ public class scoreCon : MonoBehaviour {
 				PlayerPrefs.SetInt("HighScore",myScore);
 				digit.text=myScore.ToString();
 			}
+			// The clear sound plays once, when the clear picture first shows.
+			if(!myDigit3.active)
+				StartCoroutine(PlaySound(gSound));
 			myDigit3.active=true;					
 			myDigit1.active=false;							
 			myDigit2.active=false;
-			StartCoroutine(PlaySound(gSound));
 			 
 		}
 		if(hs<myScore){								//获得当前最高分
