@@ -27,7 +27,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
         // whatever activity UnityPlayer holds at that moment. The using blocks release only this
         // wrapper's JNI references; the activity itself keeps running.
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 // Unity picks the Java method by name and by the boxed argument types: int maps to
                 // Java int and string to java.lang.String. The activity therefore needs
                 // initialize(int, String) exactly, and a mismatch only shows up at run time.
@@ -41,7 +41,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     /// </summary>
     public static void setOfferViewColor(int colorType) {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("setBannerBackgroundColor", new object[] {colorType});
             }
         }
@@ -49,7 +49,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void setOfferWallEvent() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("showOfferWallState");
             }
         }
@@ -57,7 +57,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void ShowOfferWall() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("openOfferWall");
             }
         }
@@ -65,7 +65,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void showcha() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("showcha");
             }
         }
@@ -73,7 +73,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void showwall() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("showwall");
             }
         }
@@ -81,7 +81,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void startgame() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("startgame");
             }
         }
@@ -89,7 +89,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void moregame() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("moregame");
             }
         }
@@ -97,7 +97,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void goc1() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("goc1");
             }
         }
@@ -105,7 +105,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void goc2() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("goc2");
             }
         }
@@ -113,7 +113,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void exitgame() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("exitgame");
             }
         }
@@ -125,7 +125,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     /// </summary>
     public static void SetBannerPostion(float position) {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("setbannerPosition", new object[] {position});
             }
         }
@@ -133,7 +133,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void ShowBanner() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("showBanner");
             }
         }
@@ -141,7 +141,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void HideBanner() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("hideBanner");
             }
         }
@@ -153,7 +153,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     /// </summary>
     public static void GetBalance() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("getBalance");
             }
         }
@@ -166,7 +166,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     /// </summary>
     public static void Consume(float amount) {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("consume", new object[] {amount});
             }
         }
@@ -174,7 +174,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     
     public static void setAppActivate() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("sendActiveMessage");
             }
         }
@@ -186,7 +186,7 @@ public class DianJinPlatform : UnityEngine.MonoBehaviour {
     /// </summary>
     public static void DianJinDestroy() {
         using (UnityEngine.AndroidJavaClass javaUnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-            using (UnityEngine.AndroidJavaObject currentActivity = ((UnityEngine.AndroidJavaObject)javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity"))) {
+            using (UnityEngine.AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity")) {
                 currentActivity.Call("destroy");
             }
         }
