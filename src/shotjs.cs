@@ -10,7 +10,7 @@ public class shotjs : MonoBehaviour {
 	}
 	
 	// 当一个游戏对象与支持冲撞的collider（碰撞器）接触时被调用 
-	public void OnCollisionEnter (Collision collsion) {
+	public void OnCollisionEnter (Collision collision) {
 		// A destroyed effect reads as null, so the next one can spawn after 3 seconds.
 		if(mypast==null)
 		{

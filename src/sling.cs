@@ -9,7 +9,7 @@ public class sling : MonoBehaviour {
 	public Color myColor;		              //弹弓线的颜色
 	public exSpriteFont BirdCountText;               //小鸟个数
 	private GameObject shot;                                //小鸟
-	private Vector3 lastKonwPosition;
+	private Vector3 lastKnownPosition;
 	
 	private Vector3 direction;
 	private float magnitude;
@@ -84,16 +84,16 @@ public class sling : MonoBehaviour {
 				{	
 					if(down)                  					//弹弓
 					{
-						Vector3 force = direction;
+						Vector3 lastDirection = direction;
 						// Depth 0.8 from the camera gives the world drag point.
-						lastKonwPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0.8f));
+						lastKnownPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0.8f));
 
-						direction = transform.position - lastKonwPosition;
+						direction = transform.position - lastKnownPosition;
 						direction.Normalize();
 						
 						// Pull length is capped at 5.5 units; the bird sits opposite the drag
 						// direction.
-						magnitude = Mathf.Min(Vector3.Distance(transform.position, lastKonwPosition),5.5f);
+						magnitude = Mathf.Min(Vector3.Distance(transform.position, lastKnownPosition),5.5f);
 						shot.transform.position=transform.position +  direction * -magnitude;
 												
 						
@@ -102,7 +102,7 @@ public class sling : MonoBehaviour {
 						lineRenderer.SetPosition(1,shot.transform.position);
 						lineRenderer.SetPosition(2,new Vector3(-8.57f,-4.25f,0));
 						// Stretch sound only when the pull direction changed since the last frame.
-						if(direction!=force) StartCoroutine(PlaySound(SlingShotSound));
+						if(direction!=lastDirection) StartCoroutine(PlaySound(SlingShotSound));
 					}
 					else 							       //另一个小鸟生成
 					{
